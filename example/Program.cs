@@ -30,15 +30,16 @@ class Program{
 
 		say("== Confirm");
 		ConfirmDlg confirm=Scene.confirm;
+		Collider buyBtn=Scene.shop.GetComponentsInChildren<BoxCollider>()[0];
 		confirm.Show(Scene.shop);
-		say("shop's buyBtn enabled: "+Scene.shop.GetComponentsInChildren<BoxCollider>()[0].enabled);
+		say("shop's buyBtn enabled: "+buyBtn.enabled);
 		slide(confirm.transform,0.3f);
 		Scene.click(confirm,"confirmBtn");
 		say("confirmBtn: a popup is shown: "+BasePopupUI.isPopupShow());
 		Scene.click(confirm,"cancelBtn");
-		say("cancelBtn: shop's buyBtn enabled: "+Scene.shop.GetComponentsInChildren<BoxCollider>()[0].enabled);
+		say("cancelBtn: shop's buyBtn enabled: "+buyBtn.enabled);
 		slide(confirm.transform,0.2f);
-		say("out: shop's buyBtn enabled: "+Scene.shop.GetComponentsInChildren<BoxCollider>()[0].enabled+", a popup is shown: "+BasePopupUI.isPopupShow());
+		say("out: shop's buyBtn enabled: "+buyBtn.enabled+", a popup is shown: "+BasePopupUI.isPopupShow());
 		confirm.Show(null);
 		Scene.play(0.3f);
 		Scene.click(confirm,"cancelBtn");

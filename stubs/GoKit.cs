@@ -58,14 +58,14 @@ public class GoTween{
 		elapsed=Math.Min(elapsed+deltaTime,duration);
 		float e=ease(config.easeType,duration>0 ? elapsed/duration : 1f);
 		for(int i=0;i<starts.Count;i++){
-			object end=config.properties[i].Value;
-			if(end is Vector3 b){
+			object value=config.properties[i].Value;
+			if(value is Vector3 b){
 				Vector3 a=(Vector3)starts[i];
-				end=new Vector3(lerp(a.x,b.x,e),lerp(a.y,b.y,e),lerp(a.z,b.z,e));
+				value=new Vector3(lerp(a.x,b.x,e),lerp(a.y,b.y,e),lerp(a.z,b.z,e));
 			}else{
-				end=lerp((float)starts[i],(float)end,e);
+				value=lerp((float)starts[i],(float)value,e);
 			}
-			property(config.properties[i].Key).SetValue(target,end);
+			property(config.properties[i].Key).SetValue(target,value);
 		}
 		return elapsed>=duration;
 	}

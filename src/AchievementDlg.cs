@@ -8,7 +8,6 @@ public class AchievementDlg : BaseUI{
 	private List<AchievementItem> achievementItems=new List<AchievementItem>();
 
 	public override void Show(){
-		Transform trans=transform;
 		base.Show();
 		// Items are built once, pairing the i-th GameObject with the i-th status entry, so items
 		// must not outnumber achievementsStatusList.
@@ -23,10 +22,8 @@ public class AchievementDlg : BaseUI{
 		}else{
 			// Later shows only re-run the active setter, which refreshes labels and the
 			// new/receive visibility from LocalDB.
-			int i=0;
 			foreach(AchievementItem item in achievementItems){
-				achievementItems[i].active=true;
-				i++;
+				item.active=true;
 			}
 		}
 	}
@@ -124,7 +121,7 @@ class AchievementItem
 
 	public bool isNewAchievement()
 	{
-		return (status == 1) ? true : false;
+		return status == 1;
 	}
 
 	public int meter{

@@ -17,8 +17,7 @@ public class CountDownShow : BasePopupUI
 		// countdown.
 		enabled=false;
 
-		Transform trans=transform;
-		hint=trans.Find("Hint");
+		hint=transform.Find("Hint");
 		// The hint's resting position is captured only on the first show, before any tween moves
 		// it.
 		if(!isSavedOriginalPos){
@@ -30,10 +29,10 @@ public class CountDownShow : BasePopupUI
 			.setEaseType(GoEaseType.BackOut)
 		    .onComplete(c=>{
 				enabled=true;
-				Vector3 pos=hint.transform.position;
+				Vector3 pos=hint.position;
 				// Moves the hint forward one unit on z once it lands.
 				--pos.z;
-				hint.transform.position=pos;
+				hint.position=pos;
 			}));
 
 		foreach(GameObject go in nums){
@@ -44,8 +43,7 @@ public class CountDownShow : BasePopupUI
 	public override void Hide ()
 	{
 		base.Hide ();
-		IceEngine.Interfaces.IFacade ia=Facade.Instance;
-		ia.SendNotification("startGame");
+		Facade.Instance.SendNotification("startGame");
 		startCountDown=false;
 	}
 
@@ -70,8 +68,7 @@ public class CountDownShow : BasePopupUI
 		Go.to(hint, 0.3f, new GoTweenConfig ().position (new Vector3(-2000f, hint.position.y, 0f)).setEaseType (GoEaseType.BackIn)
 		      						.onComplete(c=> {
 			ShowNum (0);
-			IceEngine.Interfaces.IFacade ia = Facade.Instance;
-			ia.SendNotification ("playSound", "start");
+			Facade.Instance.SendNotification ("playSound", "start");
 		}));
 	}
 

@@ -38,13 +38,13 @@ public class AchievementDlg : BaseUI{
 	}
 
 	void OnClick(){
-		IFacade ia=Facade.Instance;
-		ia.SendNotification("playSound","click");
+		IFacade facade=Facade.Instance;
+		facade.SendNotification("playSound","click");
 		// Which receive button was hit is told apart by name; receiveBtnN maps to the N-th item,
 		// so names and list order must agree.
 		GameObject go=UICamera.lastHit.collider.gameObject;
 		if(go.name.Equals("backBtn")){
-			ia.SendNotification("showMain");
+			facade.SendNotification("showMain");
 			Hide();
 		}else{
 			if(go.name.Equals("receiveBtn0")){

@@ -42,8 +42,8 @@ public class UnityFacade
 		try{
 			sdkClass=new AndroidJavaClass("com.GameSDK.GameFacade");
 			if(sdkClass!=null){
-				using(AndroidJavaClass msgSender=new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
-				using(AndroidJavaObject activity=msgSender.GetStatic<AndroidJavaObject>("currentActivity")){
+				using(AndroidJavaClass unityPlayer=new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+				using(AndroidJavaObject activity=unityPlayer.GetStatic<AndroidJavaObject>("currentActivity")){
 					// The setters must run before OnCreate so the SDK starts with these ids and
 					// keys; -1 is passed as the rand2 rate.
 					setRand2Rate(-1);
